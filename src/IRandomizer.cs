@@ -45,6 +45,25 @@ public class UnityRandomizer : IRandomizer
     }
 }
 
+public class SystemRandomizer : IRandomizer
+{
+    private System.Random random = new System.Random();
+
+    public float Float => random.NextSingle();
+
+    public int Range(int min, int max)
+    {
+        // Excludes max, like UnityRandomizer.
+        return random.Next(min, max);
+    }
+
+    public void SetSeed(int seed)
+    {
+        // Restarts the sequence, so the same seed gives the same values.
+        random = new System.Random(seed);
+    }
+}
+
 /// <summary>
 /// Global randomizer instances
 /// </summary>

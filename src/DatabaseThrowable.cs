@@ -1,0 +1,4 @@
+public class DatabaseThrowable : DatabaseItem
+{
+	public int stackMax;
+}

@@ -1,0 +1,10 @@
+public static class LoadoutSelector
+{
+    public enum SlotID
+    {
+        Primary,
+        Secondary,
+        Melee,
+        Throwable
+    }
+}
