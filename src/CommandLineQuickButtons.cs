@@ -41,6 +41,8 @@ public class CommandLineQuickButtons : MonoBehaviour
 	private Button SpawnButton(string command)
 	{
 		Button button = Instantiate(buttonPrefab, content);
+		// The prefab may be an inactive template.
+		button.gameObject.SetActive(true);
 		button.GetComponentInChildren<TMP_Text>().text = command;
 		button.onClick.AddListener(() => commandLineInput.text = command);
 		return button;
