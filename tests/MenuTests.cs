@@ -86,7 +86,7 @@ public class MenuTests
     {
         DatabaseGun rifle = Gun(ID.M4, Tier.Tier3, ID.Ammo556, DatabaseGun.GunClass.Rifle, 50), upgrade = Gun(ID.MP5, Tier.Tier3, ID.Ammo556, DatabaseGun.GunClass.Pistol, 20);
         DatabaseGun hidden = Gun(ID.Shotgun, Tier.Tier3, ID.Ammo556, DatabaseGun.GunClass.Pistol, 10), low = Gun(ID.Glock, Tier.Tier1, ID.Ammo556, DatabaseGun.GunClass.SMG, 90);
-        (upgrade.upgradeResult, hidden.hidden, rifle.pierce) = (true, true, 5);
+        (upgrade.upgradeResult, hidden.hidden, rifle.pierce, rifle.otherStats.sustainFireMulti) = (true, true, 5, 0.85f);
         DatabaseItem ammo = Item<DatabaseItem>(ID.Ammo556, Tier.Tier1);
         (ammo.sprite, upgrade.sprite) = (new Sprite(), new Sprite());
         Database(rifle, upgrade, hidden, low, ammo);
@@ -109,7 +109,7 @@ public class MenuTests
 
         table.Open();
         Assert.Equal(new[] { "MP5", "M4" }, Lines().Select(cells => cells[0]));
-        Assert.Equal(new[] { "Rifle", "0", "False", "50", "0", "0", "5" }, Lines()[1].Skip(1).Take(7));
+        Assert.Equal(new[] { "Rifle", "0", "False", "50", "0", "0", "5", "30", "0", "85%" }, Lines()[1].Skip(1).Take(10));
         TMP_Text[] texts = table.GetComponentsInChildren<TMP_Text>();
         Assert.Equal((Colors.pink, Colors.white, new Color(0.5f, 0.5f, 0)), (texts[0].color, texts[29].color, texts[36].color));
         Image[] images = table.GetComponentsInChildren<Image>();
