@@ -185,7 +185,7 @@ namespace UnityEngine
                 MethodInfo method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
                 if (method != null)
                 {
-                    method.Invoke(this, null);
+                    method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
                     return;
                 }
             }
