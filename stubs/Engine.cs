@@ -65,9 +65,9 @@ namespace UnityEngine
         /// <summary>Scene loading's part: sets a serialized field by name.</summary>
         public T Set<T>(string field, T value)
         {
-            Type type = GetType();
-            while (type.GetField(field, Fields) == null) type = type.BaseType;
-            type.GetField(field, Fields).SetValue(this, value);
+            FieldInfo found;
+            for (Type type = GetType(); (found = type.GetField(field, Fields)) == null; type = type.BaseType) { }
+            found.SetValue(this, value);
             return value;
         }
     }
