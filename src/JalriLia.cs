@@ -11,38 +11,38 @@ public class JalriLia : MonoBehaviour
 
 	public void Update()
 	{
-		Vector3 zero = Vector3.zero;
-		float num = this.speed;
+		Vector3 direction = Vector3.zero;
+		float currentSpeed = this.speed;
 		if (DebugController.GetKey(KeyCode.W))
 		{
-			zero.z += 1f;
+			direction.z += 1f;
 		}
 		if (DebugController.GetKey(KeyCode.S))
 		{
-			zero.z -= 1f;
+			direction.z -= 1f;
 		}
 		if (DebugController.GetKey(KeyCode.A))
 		{
-			zero.x -= 1f;
+			direction.x -= 1f;
 		}
 		if (DebugController.GetKey(KeyCode.D))
 		{
-			zero.x += 1f;
+			direction.x += 1f;
 		}
 		if (DebugController.GetKey(KeyCode.Space))
 		{
-			zero.y += 1f;
+			direction.y += 1f;
 		}
 		if (DebugController.GetKey(KeyCode.LeftControl))
 		{
-			zero.y -= 1f;
+			direction.y -= 1f;
 		}
 		if (DebugController.GetKey(KeyCode.LeftShift))
 		{
-			num *= 4f;
+			currentSpeed *= 4f;
 		}
 		// Input isn't normalized: W+D moves about 1.41 times faster; Shift turns speed 10 into 40.
-		base.transform.position += num * Time.deltaTime * base.transform.TransformDirection(zero);
+		base.transform.position += currentSpeed * Time.deltaTime * base.transform.TransformDirection(direction);
 	}
 
 	public Rigidbody targetBody;
