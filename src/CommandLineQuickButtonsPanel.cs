@@ -84,12 +84,12 @@ public class CommandLineQuickButtonsPanel : DebugOverlayMenu
 
 	private void PopulateConsumables()
 	{
-		List<DatabaseConsumable> list = ItemsBase.instance.Items.OfType<DatabaseConsumable>().ToList();
+		List<DatabaseConsumable> consumables = ItemsBase.instance.Items.OfType<DatabaseConsumable>().ToList();
 		// List.Sort is unstable, so consumables of the same tier can appear in any order.
-		list.Sort((DatabaseConsumable x, DatabaseConsumable y) => x.tier.CompareTo(y.tier));
-		foreach (DatabaseConsumable item in list)
+		consumables.Sort((DatabaseConsumable x, DatabaseConsumable y) => x.tier.CompareTo(y.tier));
+		foreach (DatabaseConsumable consumable in consumables)
 		{
-			consumableButtons.AddGetItemCommand(item.itemID);
+			consumableButtons.AddGetItemCommand(consumable.itemID);
 		}
 	}
 
@@ -113,48 +113,48 @@ public class CommandLineQuickButtonsPanel : DebugOverlayMenu
 	{
 		// Distinct gives guns that share an ammo type a single button, ordered by first
 		// appearance.
-		foreach (InventoryItem.ID item2 in (from item in ItemsBase.instance.Items
+		foreach (InventoryItem.ID ammoID in (from item in ItemsBase.instance.Items
 			where item is DatabaseGun
 			select (item as DatabaseGun).ammoID).Distinct())
 		{
-			ammoButtons.AddGetItemCommand(item2);
+			ammoButtons.AddGetItemCommand(ammoID);
 		}
 		// This loop only logs the IDs of guns using M1Garand ammo and adds no buttons.
-		foreach (DatabaseItem item3 in from item in ItemsBase.instance.Items
+		foreach (DatabaseItem gun in from item in ItemsBase.instance.Items
 			where item is DatabaseGun && (item as DatabaseGun).ammoID == InventoryItem.ID.M1Garand
 			select item)
 		{
-			Debug.Log($"{item3.itemID}");
+			Debug.Log($"{gun.itemID}");
 		}
 	}
 
 	private void PopulateGetWeapons(CommandLineQuickButtons buttons, DatabaseItem.Tier tier, bool hideHidden)
 	{
-		List<DatabaseGun> list = (from item in ItemsBase.instance.Items
+		List<DatabaseGun> guns = (from item in ItemsBase.instance.Items
 			where !Pricing.IsBlocked(item.PriceLocking)
 			where IsCorrectTier<DatabaseGun>(item)
 			select item as DatabaseGun).ToList();
 		// Guns are ordered by the text of their itemID, so alphabetically by enum name rather than
 		// by enum value. Throwables and melee follow, unsorted, in database order.
-		list.Sort((DatabaseGun a, DatabaseGun b) => a.itemID.ToString().CompareTo(b.itemID.ToString()));
-		foreach (DatabaseGun item2 in list)
+		guns.Sort((DatabaseGun a, DatabaseGun b) => a.itemID.ToString().CompareTo(b.itemID.ToString()));
+		foreach (DatabaseGun gun in guns)
 		{
 			// Guns are granted with maxAmmo, throwables with stackMax and melee with a count of 1.
-			buttons.AddButton($"get {item2.itemID} {item2.maxAmmo}", tier);
+			buttons.AddButton($"get {gun.itemID} {gun.maxAmmo}", tier);
 		}
-		foreach (DatabaseThrowable item3 in from item in ItemsBase.instance.Items
+		foreach (DatabaseThrowable throwable in from item in ItemsBase.instance.Items
 			where !Pricing.IsBlocked(item.PriceLocking)
 			where IsCorrectTier<DatabaseThrowable>(item)
 			select item as DatabaseThrowable)
 		{
-			buttons.AddButton($"get {item3.itemID} {item3.stackMax}", tier);
+			buttons.AddButton($"get {throwable.itemID} {throwable.stackMax}", tier);
 		}
-		foreach (DatabaseMelee item4 in from item in ItemsBase.instance.Items
+		foreach (DatabaseMelee melee in from item in ItemsBase.instance.Items
 			where !Pricing.IsBlocked(item.PriceLocking)
 			where IsCorrectTier<DatabaseMelee>(item)
 			select item as DatabaseMelee)
 		{
-			buttons.AddButton($"get {item4.itemID} {1}", tier);
+			buttons.AddButton($"get {melee.itemID} 1", tier);
 		}
 		bool IsCorrectTier<T>(DatabaseItem item)
 		{
