@@ -85,9 +85,9 @@ public class GameModeDetailsPanel : MonoBehaviour
         SpawnModifierTexts(difficultyModifiers);
     }
 
-    private void SpawnModifierTexts(List<GameModeModifier> waveModifiers)
+    private void SpawnModifierTexts(List<GameModeModifier> modifiers)
     {
-        foreach (GameModeModifier modifier in waveModifiers)
+        foreach (GameModeModifier modifier in modifiers)
             // lives is a special modifier not shown in multiplayer
             if (LivesModifiers.Contains(modifier) && MultiplayerController.instance.IsMultiplayer)
                 continue;
@@ -111,14 +111,14 @@ public class GameModeDetailsPanel : MonoBehaviour
         Spawn(textPrefab, text, color);
     }
 
-    private void Spawn(TMP_Text titlePrefab, string text, Color color)
+    private void Spawn(TMP_Text prefab, string text, Color color)
     {
         // Each new child goes last under the layout, so the text order follows the spawn order in
         // PopulateWith.
-        TMP_Text title = Instantiate(titlePrefab, layoutTransform);
-        title.text = text;
-        title.color = color;
-        spawnedTexts.Add(title.gameObject);
+        TMP_Text spawnedText = Instantiate(prefab, layoutTransform);
+        spawnedText.text = text;
+        spawnedText.color = color;
+        spawnedTexts.Add(spawnedText.gameObject);
     }
 
     private void Clear()
