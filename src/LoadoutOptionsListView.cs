@@ -49,7 +49,7 @@ public class LoadoutOptionsListView : MonoBehaviour
     #region [SHOW]
     public void Show(List<LoadoutListingData> allLoadouts, LoadoutSelector.SlotID slotID)
     {
-        titleText.text = titleText.text = LoadoutDatabase.GetTranslatedSlotName(slotID);
+        titleText.text = LoadoutDatabase.GetTranslatedSlotName(slotID);
 
         gameObject.SetActive(true);
         // Removes the items from any earlier Show, or options would pile up. Destroy is deferred,
