@@ -10,7 +10,7 @@ public class LootSackItemSet
 	public void AddItems(IEnumerable<InventoryItem> inventoryItems)
 	{
 		// An empty sequence adds nothing, leaving HasItems false; a null sequence throws.
-		items.AddRange(inventoryItems.Select((InventoryItem a) => a.GetCompactItemData()));
+		items.AddRange(inventoryItems.Select((InventoryItem item) => item.GetCompactItemData()));
 	}
 
 	public void AddItem(CompactItemData itemData)

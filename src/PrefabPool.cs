@@ -97,9 +97,9 @@ public class PrefabPool<T> where T : Component, IPoolablePrefab
 		public int ID { get; private set; }
 		public Stack<T> Stack { get; private set; }
 
-		public InternalPool(int iD)
+		public InternalPool(int id)
 		{
-			this.ID = iD;
+			this.ID = id;
 			this.Stack = new Stack<T>();
 		}
 	}

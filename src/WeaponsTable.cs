@@ -62,13 +62,13 @@ public class WeaponsTable : DebugOverlayMenu
         inaccessibleToggle.onValueChanged.AddListener(FilterChanged);
         for (int i = 0; i < tierToggles.Length; i++)
         {
-            tierToggles[i].onValueChanged.AddListener(FilterChanged); ;
+            tierToggles[i].onValueChanged.AddListener(FilterChanged);
         }
     }
     /// <summary>
     /// The new toggle state is ignored because every filter change rebuilds the table from scratch.
     /// </summary>
-    void FilterChanged(bool a)
+    void FilterChanged(bool isOn)
     {
         PopulateFull();
     }
