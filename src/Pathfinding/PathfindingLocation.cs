@@ -64,25 +64,19 @@ namespace Pathfinding
 
         public static Type FeatureTypeToEnum(TerrainFeatureType featureType)
         {
-            Type result;
             switch (featureType)
             {
                 case TerrainFeatureType.RoadNode:
-                    result = Type.RoadNode;
-                    break;
+                    return Type.RoadNode;
                 case TerrainFeatureType.RoadEdge:
-                    result = Type.Road;
-                    break;
+                    return Type.Road;
                 case TerrainFeatureType.Polygon:
-                    result = Type.Polygon;
-                    break;
+                    return Type.Polygon;
                 // Any other feature type becomes Unknown, yet Convert still gives it the feature's
                 // index.
                 default:
-                    result = Type.Unknown;
-                    break;
+                    return Type.Unknown;
             }
-            return result;
         }
 
         public static bool operator ==(PathfindingLocation x, PathfindingLocation y)
