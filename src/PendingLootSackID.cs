@@ -26,8 +26,8 @@ public struct PendingLootSackID : IEquatable<PendingLootSackID>
 		// Null or any other boxed type is never equal.
 		if (obj is PendingLootSackID)
 		{
-			PendingLootSackID a = (PendingLootSackID)obj;
-			return this == a;
+			PendingLootSackID other = (PendingLootSackID)obj;
+			return this == other;
 		}
 		return false;
 	}
